@@ -375,12 +375,12 @@ public class Player : Singleton<Player>
         int score = 0;
         switch(scoreType)
         {
-            case ScoreType.HighscoreBySpeed:
+            case ScoreType.Alltime:
                 // The zone value is used directly as the index into four slots, so zones must map
                 // to 0 to 3.
                 score = this.highscores[(int)zoneID];
                 break;
-            case ScoreType.HighscoreLastRun:
+            case ScoreType.Today:
                 break;
             default:
                 break;

@@ -19,7 +19,7 @@ public class ZoneUI : MonoBehaviour
         ZoneSelect.OnMoveComplete += EnableMoveButtons;
         SettingsWindow.OnResetGame += UpdateUI;
         // Listen for when player completes tutorial
-        if (unlockZoneID == ZoneID.Naturia)
+        if (unlockZoneID == ZoneID.Tutorial)
         {
             GameController.OnTutorialCompleted += UpdateUI;
         }
@@ -47,7 +47,7 @@ public class ZoneUI : MonoBehaviour
         }
 
         // Tutorial zone is initially always unlocked
-        if (unlockZoneID == ZoneID.Naturia)
+        if (unlockZoneID == ZoneID.Tutorial)
         {
             rightButton.SetActive(true);
         }
