@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,8 +13,16 @@ public class Host
 {
     private const int framesPerSecond = 60;
 
-    private static readonly string[] thingTags = { Constants.playerTag, Constants.enemyTag, Constants.scorePickupTag, "Orb Fragment", Constants.powerUpPickupTag, "Move Target" };
+    private static readonly string[] thingTags =
+    {
+        Constants.playerTag, Constants.enemyTag, Constants.scorePickupTag, "Orb Fragment", Constants.powerUpPickupTag, "Move Target"
+    };
     private static readonly string[] thingNames = { "orb", "enemy", "charge orb", "orb fragment", "power-up", "move target" };
+
+    /// <summary>
+    /// The canvases drawn over the screen wherever the camera is; the other screens sit in the world.
+    /// </summary>
+    private static readonly string[] overlays = { Constants.InGameCanvasName, "Notifications" };
 
     private readonly GameObject scene;
     private bool away;
@@ -87,7 +96,8 @@ public class Host
                     return "unknown command: " + command + "\n";
             }
         }
-        catch (System.Exception e) when (e is System.FormatException || e is System.IndexOutOfRangeException || e is System.ArgumentOutOfRangeException)
+        catch (System.Exception e) when (e is System.FormatException || e is System.IndexOutOfRangeException ||
+            e is System.ArgumentOutOfRangeException)
         {
             return "can't read: " + line + "\n";
         }
@@ -152,7 +162,7 @@ public class Host
     }
 
     /// <summary>
-    /// The active control of that name; of several, the one on the screen nearest the camera.
+    /// The active control of that name in view; of several, the one on the screen nearest the camera.
     /// </summary>
     private T Nearest<T>(T[] controls, string name) where T : Component
     {
@@ -161,7 +171,7 @@ public class Host
         Vector2 camera = Camera.main.transform.position;
         foreach (T control in controls)
         {
-            if (control.name == name)
+            if (control.name == name && InView(control.transform))
             {
                 float distance = Vector2.Distance(camera, ScreenOf(control.transform).position);
                 if (distance < bestDistance)
@@ -172,6 +182,23 @@ public class Host
             }
         }
         return best;
+    }
+
+    /// <summary>
+    /// On an overlay, or on a screen the camera's view overlaps.
+    /// </summary>
+    private bool InView(Transform t)
+    {
+        Transform screen = ScreenOf(t);
+        if (System.Array.IndexOf(overlays, screen.name) >= 0)
+        {
+            return true;
+        }
+        Camera camera = Camera.main;
+        Vector3 offset = screen.position - camera.transform.position;
+        float height = 2f * camera.orthographicSize;
+        float width = height * UnityEngine.Screen.width / UnityEngine.Screen.height;
+        return Mathf.Abs(offset.x) < width && Mathf.Abs(offset.y) < height;
     }
 
     private Transform ScreenOf(Transform t)
@@ -241,7 +268,7 @@ public class Host
         {
             RectTransform rect = (RectTransform)image.transform;
             float alpha = image.color.a * Alpha(image.transform);
-            if (image.enabled && alpha > 0f && rect.sizeDelta.x >= UnityEngine.Screen.width && rect.sizeDelta.y >= UnityEngine.Screen.height)
+            if (image.enabled && alpha > 0f && InView(rect) && rect.sizeDelta.x >= UnityEngine.Screen.width && rect.sizeDelta.y >= UnityEngine.Screen.height)
             {
                 text.AppendLine("cover " + PathOf(rect) + Faded(alpha));
             }
@@ -250,20 +277,27 @@ public class Host
         foreach (Text label in scene.GetComponentsInChildren<Text>())
         {
             float alpha = label.color.a * Alpha(label.transform);
-            if (label.enabled && alpha > 0f && label.text.Length > 0)
+            string words = Regex.Replace(label.text, "<[^>]*>", "").Trim().Replace("\n", " / ");
+            if (label.enabled && alpha > 0f && words.Length > 0 && InView(label.transform))
             {
-                text.AppendLine("text " + PathOf(label.transform) + ": " + label.text.Replace("\n", " / ") + Faded(alpha));
+                text.AppendLine("text " + PathOf(label.transform) + ": " + words + Faded(alpha));
             }
         }
 
         foreach (Button button in scene.GetComponentsInChildren<Button>())
         {
-            text.AppendLine("button " + button.name + (button.IsInteractable() ? "" : " (can't press)") + Faded(Alpha(button.transform)));
+            if (InView(button.transform))
+            {
+                text.AppendLine("button " + button.name + (button.IsInteractable() ? "" : " (can't press)") + Faded(Alpha(button.transform)));
+            }
         }
 
         foreach (Slider slider in scene.GetComponentsInChildren<Slider>())
         {
-            text.AppendLine(string.Format(CultureInfo.InvariantCulture, "slider {0}: {1:0.##}", slider.name, slider.value));
+            if (InView(slider.transform))
+            {
+                text.AppendLine(string.Format(CultureInfo.InvariantCulture, "slider {0}: {1:0.##}", slider.name, slider.value));
+            }
         }
 
         Camera view = Camera.main;
@@ -272,7 +306,8 @@ public class Host
             foreach (GameObject thing in GameObject.FindGameObjectsWithTag(thingTags[i]))
             {
                 Vector3 pixel = view.WorldToScreenPoint(thing.transform.position);
-                text.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} at {2:0} {3:0}{4}", thingNames[i], thing.name, pixel.x, pixel.y, State(thing)));
+                text.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} at {2:0} {3:0}{4}",
+                    thingNames[i], thing.name, pixel.x, pixel.y, State(thing)));
             }
         }
         return text.ToString();
@@ -284,10 +319,19 @@ public class Host
     }
 
     /// <summary>
-    /// An orb glows green when it is the one the next tap moves, red otherwise, and is gone once exploded.
+    /// An orb glows green when it is the one the next tap moves, red otherwise, and is gone once
+    /// exploded; a pickup's particles go when it is collected.
     /// </summary>
     private static string State(GameObject thing)
     {
+        ScorePickup charge = thing.GetComponent<ScorePickup>();
+        OrbFragmentPickup fragment = thing.GetComponent<OrbFragmentPickup>();
+        PowerUpPickup powerUp = thing.GetComponent<PowerUpPickup>();
+        ParticleSystem particles = charge != null ? charge.pickupPS : fragment != null ? fragment.pickupPS : powerUp != null ? powerUp.pickupPS : null;
+        if (particles != null && !particles.gameObject.activeSelf)
+        {
+            return " (collected)";
+        }
         PlayerShip orb = thing.GetComponent<PlayerShip>();
         if (orb == null)
         {

@@ -12,6 +12,11 @@ using UnityStandardAssets.ImageEffects;
 /// </summary>
 public static class SceneBuilder
 {
+    /// <summary>
+    /// An unnamed layer of the project's: the orbs' gravity wells pull pickups, not orbs or enemies.
+    /// </summary>
+    private const int gravityWellLayer = 11;
+
     private static Transform root;
     private static Transform prefabs;
     private static Transform cameraTarget;
@@ -302,7 +307,12 @@ public static class SceneBuilder
                     break;
                 case EnemyType.Triangle:
                     ExplodeEnemy split = enemy.AddComponent<ExplodeEnemy>();
-                    split.spawnPoints = new Transform[] { Make("Spawn Point 1", enemy.transform, 0f, 1f).transform, Make("Spawn Point 2", enemy.transform, -0.9f, -0.5f).transform, Make("Spawn Point 3", enemy.transform, 0.9f, -0.5f).transform };
+                    split.spawnPoints = new Transform[3];
+                    for (int j = 0; j < 3; j++)
+                    {
+                        float angle = j * 120f * Mathf.Deg2Rad;
+                        split.spawnPoints[j] = Make("Spawn Point " + (j + 1), enemy.transform, Mathf.Sin(angle), Mathf.Cos(angle)).transform;
+                    }
                     break;
                 case EnemyType.Torus:
                     enemy.AddComponent<MoveAndStayEnemy>();
@@ -331,6 +341,9 @@ public static class SceneBuilder
         orb.AddComponent<VectorGridForce>();
         PlayerShip ship = orb.AddComponent<PlayerShip>();
         CircleCollider2D well = Add<CircleCollider2D>(Constants.gravityWellName, orb.transform);
+        well.gameObject.layer = gravityWellLayer;
+        Physics2D.IgnoreLayerCollision(gravityWellLayer, orb.layer);
+        Physics2D.IgnoreLayerCollision(gravityWellLayer, LayerMask.NameToLayer("Enemy"));
         well.isTrigger = true;
         well.radius = 2f;
         well.gameObject.AddComponent<GravityWell>();
@@ -611,8 +624,10 @@ public static class SceneBuilder
         modifiers.AddComponent<CanvasGroup>();
         WindowFadeInOut fade = modifiers.AddComponent<WindowFadeInOut>();
         ModifiersWindow modifiersWindow = modifiers.AddComponent<ModifiersWindow>();
-        modifiersWindow.orbSpeedUp = MakeButton("Orb Speed Up", modifiers.transform, 0f, 100f, () => modifiersWindow.ModifierToggled((int)Modifier.OrbSpeedUp)).gameObject;
-        modifiersWindow.extraOrb = MakeButton("Extra Orb", modifiers.transform, 0f, 0f, () => modifiersWindow.ModifierToggled((int)Modifier.ExtraOrb)).gameObject;
+        UnityAction speedUp = () => modifiersWindow.ModifierToggled((int)Modifier.OrbSpeedUp);
+        UnityAction extraOrb = () => modifiersWindow.ModifierToggled((int)Modifier.ExtraOrb);
+        modifiersWindow.orbSpeedUp = MakeButton("Orb Speed Up", modifiers.transform, 0f, 100f, speedUp).gameObject;
+        modifiersWindow.extraOrb = MakeButton("Extra Orb", modifiers.transform, 0f, 0f, extraOrb).gameObject;
         MakeButton("Close", modifiers.transform, 0f, -200f, fade.OnCloseButtonPressed);
         MakeButton("Modifiers", m, 800f, -280f, () => modifiers.SetActive(true));
     }
@@ -702,7 +717,11 @@ public static class SceneBuilder
         Store upgrades = store.AddComponent<Store>();
         upgrades.orbCount = MakeText("Fragments", s, 0f, 450f);
         string[] names = { "Power Up Frequency", "Orb Fragment Upgrade", "Freeze Efficiency", "Shield Duration" };
-        UnityAction[] handlers = { upgrades.OnPowerUpFrequencyButtonPressed, upgrades.OnOrbFragmentUpgradeButtonPressed, upgrades.OnFreezeEfficiencyButtonPressed, upgrades.OnShieldDurationButtonPressed };
+        UnityAction[] handlers =
+        {
+            upgrades.OnPowerUpFrequencyButtonPressed, upgrades.OnOrbFragmentUpgradeButtonPressed,
+            upgrades.OnFreezeEfficiencyButtonPressed, upgrades.OnShieldDurationButtonPressed
+        };
         StoreButton[] buttons = new StoreButton[names.Length];
         for (int i = 0; i < names.Length; i++)
         {
@@ -880,7 +899,9 @@ public static class SceneBuilder
 
         Transform buttons = UI("Buttons", t, 0f, -300f, 1920f, 200f);
         controller.buttonGroup = buttons.gameObject.AddComponent<CanvasGroup>();
-        MakeButton("Start", buttons, -300f, 0f, controller.OnStartButtonPressed);
+        // As the inspector wires it, Start also turns back on the camera's follow, which zone select turned off.
+        Button start = MakeButton("Start", buttons, -300f, 0f, controller.OnStartButtonPressed);
+        start.onClick.AddListener(() => mainCamera.GetComponent<Camera2DFollow>().enabled = true);
         MakeButton("No Ads", buttons, 0f, 0f, controller.OnNoAdsButtonPressed);
         Button replays = MakeButton("Watch Replays", buttons, 300f, 0f, null);
         EveryplayTitleUI everyplay = replays.gameObject.AddComponent<EveryplayTitleUI>();

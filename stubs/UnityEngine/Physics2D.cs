@@ -174,6 +174,16 @@ namespace UnityEngine
     public static class Physics2D
     {
         private static int step;
+        private static readonly bool[,] ignoredLayers = new bool[32, 32];
+
+        /// <summary>
+        /// The project's layer collision matrix: colliders on these two layers don't meet.
+        /// </summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            ignoredLayers[layer1, layer2] = ignore;
+            ignoredLayers[layer2, layer1] = ignore;
+        }
 
         internal struct Shape
         {
@@ -281,7 +291,7 @@ namespace UnityEngine
 
         private static void Touch(Collider2D a, Collider2D b, Dictionary<Collider2D, List<Collider2D>> previous)
         {
-            if (!IsLive(a) || !IsLive(b))
+            if (!IsLive(a) || !IsLive(b) || ignoredLayers[a.gameObject.layer, b.gameObject.layer])
             {
                 return;
             }
