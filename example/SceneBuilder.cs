@@ -476,7 +476,7 @@ public static class SceneBuilder
         scorePickup.floatingScore = floatingScore;
         pickups.chargePickup = charge;
         GameObject fragment = Pickup("Orb Fragment", "Orb Fragment", 0.5f, out particles);
-        fragment.AddComponent<Rigidbody2D>().mass = 0.1f;
+        fragment.AddComponent<Rigidbody2D>();
         OrbFragmentPickup fragmentPickup = fragment.AddComponent<OrbFragmentPickup>();
         fragmentPickup.pickupPS = particles;
         fragmentPickup.explode = Burst("Explode", fragment.transform, false);
@@ -814,26 +814,9 @@ public static class SceneBuilder
     {
         zoneSelect = Screen("Zone Select", 0f, 0f);
         Transform z = zoneSelect.transform;
-        ZoneSelect select = zoneSelect.AddComponent<ZoneSelect>();
-        select.cameraTarget = cameraTarget;
-        select.zoneSelectCanvasGroup = zoneSelect.AddComponent<CanvasGroup>();
-        select.menuScreen = menu;
-        select.storeScreen = store;
-        select.getMoreOrbsScreen = moreOrbs;
-        select.game = game;
-        select.gameUIController = gameCanvas;
-        select.gameOver = gameOver;
-
-        Transform bar = UI("Top Bar", z, 0f, 450f, 1920f, 120f);
-        select.levelNumber = MakeText("Level", bar, -700f, 0f);
-        select.rank = MakeText("Rank", bar, -500f, 0f);
-        select.fragmentCount = MakeText("Fragments", bar, 700f, 0f);
-        MakeButton("Menu", bar, -880f, 0f, select.OnMenuButtonPressed, 120f, 100f);
-        MakeButton("Store", bar, 500f, 0f, select.OnStoreButtonPressed, 160f, 100f);
-        MakeButton("More Orbs", bar, 880f, 0f, select.OnGetMoreOrbsButtonPressed, 120f, 100f);
-        MakeButton("Leaderboard", z, -300f, -450f, select.OnGameCenterButtonPressed);
-        MakeButton("Achievements", z, 300f, -450f, select.OnAchievementsButtonPressed);
-
+        // The zone panels come first, so that each ZoneUI starts, and listens for slides, before
+        // ZoneSelect.Start hides it.
+        ZoneSelect select = null;
         // Origins (the tutorial) then zones one to four; each panel's lock guards the next zone.
         string[] names = { "Origins", "Zone 1", "Zone 2", "Zone 3", "Zone 4" };
         int[] prices = { 0, 500, 1000, 2000, 0 };
@@ -867,6 +850,26 @@ public static class SceneBuilder
                 MakeButton("Unlock", zone.lockUI.transform, 0f, -30f, zone.OnUnlockButtonPressed, 160f, 80f);
             }
         }
+        select = zoneSelect.AddComponent<ZoneSelect>();
+        select.cameraTarget = cameraTarget;
+        select.zoneSelectCanvasGroup = zoneSelect.AddComponent<CanvasGroup>();
+        select.menuScreen = menu;
+        select.storeScreen = store;
+        select.getMoreOrbsScreen = moreOrbs;
+        select.game = game;
+        select.gameUIController = gameCanvas;
+        select.gameOver = gameOver;
+
+        Transform bar = UI("Top Bar", z, 0f, 450f, 1920f, 120f);
+        select.levelNumber = MakeText("Level", bar, -700f, 0f);
+        select.rank = MakeText("Rank", bar, -500f, 0f);
+        select.fragmentCount = MakeText("Fragments", bar, 700f, 0f);
+        MakeButton("Menu", bar, -880f, 0f, select.OnMenuButtonPressed, 120f, 100f);
+        MakeButton("Store", bar, 500f, 0f, select.OnStoreButtonPressed, 160f, 100f);
+        MakeButton("More Orbs", bar, 880f, 0f, select.OnGetMoreOrbsButtonPressed, 120f, 100f);
+        MakeButton("Leaderboard", z, -300f, -450f, select.OnGameCenterButtonPressed);
+        MakeButton("Achievements", z, 300f, -450f, select.OnAchievementsButtonPressed);
+
         select.origins = panels[0];
         select.zoneOne = panels[1];
         select.zoneTwo = panels[2];

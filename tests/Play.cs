@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -15,9 +16,12 @@ public abstract class Play : IDisposable
 {
     protected readonly string dataPath;
     protected Host host;
+    private readonly TextWriter console = Console.Out;
+    private readonly StringWriter log = new StringWriter();
 
     protected Play()
     {
+        Console.SetOut(log);
         dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dataPath);
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
@@ -41,6 +45,8 @@ public abstract class Play : IDisposable
         }
         GameOverWindow.continuesUsed = 0;
         GameOverWindow.videoWatched = false;
+        // The same random numbers each run, so a test plays the same each time.
+        UnityEngine.Random.InitState(1);
         host = new Host();
     }
 
@@ -62,14 +68,62 @@ public abstract class Play : IDisposable
         return host.Run("show");
     }
 
+    /// <summary>
+    /// What the game has written to the console so far.
+    /// </summary>
+    protected string Log
+    {
+        get { return log.ToString(); }
+    }
+
+    /// <summary>
+    /// A new start on the saved progress, then a zone-one game played until its orbs can be steered.
+    /// </summary>
+    protected void StartZoneOne()
+    {
+        Restart();
+        Do(Setup.ToZoneSelect);
+        Do("click Zone 1 Start", "wait 4");
+    }
+
+    /// <summary>
+    /// The words shown by the text at that path (without its fading), or null while none shows.
+    /// </summary>
+    protected string Shown(string path)
+    {
+        Match match = Regex.Match(Show(), "^text [^\n]*" + Regex.Escape(path) + ": ([^\n]*?)( \\(alpha [.0-9]*\\))?$", RegexOptions.Multiline);
+        return match.Success ? match.Groups[1].Value : null;
+    }
+
+    /// <summary>
+    /// A tap on the first thing shown whose line holds that text, e.g. "orb fragment" or "(green)".
+    /// </summary>
+    protected string TapOn(string thing)
+    {
+        foreach (string line in Show().Split('\n'))
+        {
+            int at = line.LastIndexOf(" at ");
+            if (at > 0 && !line.StartsWith("text ") && !line.EndsWith("(collected)") && line.Contains(thing))
+            {
+                string[] pixel = line.Substring(at + 4).Split(' ');
+                return "tap " + pixel[0] + " " + pixel[1];
+            }
+        }
+        return "";
+    }
+
     protected T Find<T>() where T : Component
     {
         return host.Scene.GetComponentInChildren<T>(true);
     }
 
+    /// <summary>
+    /// An exception the game logged (the frame went on) fails the test too.
+    /// </summary>
     public void Dispose()
     {
         Engine.Reset();
+        Console.SetOut(console);
         try
         {
             Directory.Delete(dataPath, true);
@@ -77,5 +131,6 @@ public abstract class Play : IDisposable
         catch (IOException)
         {
         }
+        Assert.DoesNotContain("Exception:", log.ToString());
     }
 }

@@ -1,0 +1,24 @@
+using UnityEngine;
+using Xunit;
+
+public class ReplayTests : Play
+{
+    [Fact]
+    public void AZoneGameIsRecordedTheTitleShowsReplaysAndCommentaryIsChosen()
+    {
+        Do("wait 3", "click Watch Replays");
+        Assert.Contains("Everyplay: the replays screen is shown\n", Log);
+
+        Do("click Tap To Start", "wait 3", "click Origins Right", "wait 1", "click Zone 1 Start", "wait 3");
+        Assert.Contains("Everyplay: recording started\n", Log);
+        Assert.DoesNotContain("recording stopped", Log);
+        Do("click Pause", "click Home", "wait 2");
+        Assert.Contains("Everyplay: recording stopped\n", Log);
+
+        Do("click Menu", "wait 1", "click Settings", "wait 1", "click Commentary Audio");
+        LiveCommentaryUI commentary = Find<LiveCommentaryUI>();
+        Assert.Equal(Color.green, commentary.audioButton.color);
+        Assert.NotEqual(Color.green, commentary.offButton.color);
+        Assert.NotEqual(Color.green, commentary.facecamButton.color);
+    }
+}

@@ -1,0 +1,59 @@
+using System.IO;
+using Xunit;
+
+public class TutorialTests : Play
+{
+    /// <summary>
+    /// Origins' start, the title, the two move targets and the enemy avoided by the other two.
+    /// </summary>
+    private void PlayToTheFragments()
+    {
+        Do(Setup.ToZoneSelect);
+        Assert.Contains("Tutorial Title: Tutorial\n", Do("click Origins Start", "wait 4", "show"));
+        Assert.Contains("Move Instruction 1", Do("wait 1.5", "show"));
+        Assert.Contains("Move Instruction 2", Do(TapOn("move target"), "wait 2.5", "show"));
+        Assert.Contains("Avoid Instruction", Do(TapOn("move target"), "wait 4", "show"));
+        Do(TapOn("move target"), "wait 4");
+        Assert.Contains("Fragments Instruction 1", Do(TapOn("move target"), "wait 4.5", "show"));
+    }
+
+    /// <summary>
+    /// Steers the orbs to the things shown, one orb at a time while the other stays, until the text
+    /// shows; returns the views on the way.
+    /// </summary>
+    private string Collect(string thing, string until)
+    {
+        string seen = "";
+        for (int i = 0; i < 40 && !seen.Contains(until); i++)
+        {
+            Do(TapOn(thing), "wait 0.5", TapOn("(green)"), "wait 1");
+            seen += Show();
+        }
+        return seen;
+    }
+
+    [Fact]
+    public void OriginsPlaysTheTutorialToTheEndAndZoneOneShows()
+    {
+        PlayToTheFragments();
+        Do("tap 960 540", "wait 0.1");
+        Collect("orb fragment", "Pickups Instruction");
+        Assert.Contains("Pickups Instruction 2: Collect 5 charge orbs\n", Collect("charge orb", "End Tutorial: Tutorial complete"));
+        string zones = Do("wait 5", "show");
+        Assert.Contains("text Zone Select/Zone 1/Name: Zone 1\n", zones);
+        Assert.DoesNotContain("Origins", zones);
+        Assert.Contains("Show Tutorial\t0", File.ReadAllText(Path.Combine(dataPath, "PlayerPrefs.txt")));
+    }
+
+    [Fact]
+    public void ACrashDuringTheTutorialRespawnsTheOrbsAndTheStepGoesOn()
+    {
+        PlayToTheFragments();
+        Do("tap 960 540", "wait 0.1");
+        Assert.Contains("(exploded)", Do(TapOn("(red)"), "wait 2.5", "show"));
+        string after = Do("wait 3", "show");
+        Assert.Contains("(green)", after);
+        Assert.Contains("Fragments Instruction 2", after);
+        Assert.Contains("orb fragment", after);
+    }
+}
