@@ -146,7 +146,7 @@ public class Host
         {
             return name + " can't be pressed\n";
         }
-        button.onClick.Invoke();
+        Handle(button.onClick.Invoke);
         return "";
     }
 
@@ -157,8 +157,23 @@ public class Host
         {
             return "no slider " + name + "\n";
         }
-        slider.value = value;
+        Handle(() => slider.value = value);
         return "";
+    }
+
+    /// <summary>
+    /// An exception in the game's handler is logged and play goes on, as in the engine.
+    /// </summary>
+    private static void Handle(System.Action press)
+    {
+        try
+        {
+            press();
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogException(e);
+        }
     }
 
     /// <summary>

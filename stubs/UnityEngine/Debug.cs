@@ -16,7 +16,7 @@ namespace UnityEngine
         }
 
         /// <summary>An exception thrown by a message or coroutine: logged, and the frame goes on, as in the engine.</summary>
-        internal static void LogException(System.Exception e)
+        public static void LogException(System.Exception e)
         {
             System.Console.Out.WriteLine("Exception: " + e);
         }
