@@ -112,7 +112,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
     }
 
     public sealed class TrailRenderer : Renderer

@@ -166,7 +166,6 @@ namespace UnityEngine
 
         internal static void Register(GameObject go)
         {
-            go.seq = NextSeq();
             objects.Add(go);
         }
 

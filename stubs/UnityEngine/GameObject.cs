@@ -15,16 +15,10 @@ namespace UnityEngine
         [System.NonSerialized]
         internal readonly List<Component> components = new List<Component>();
         [System.NonSerialized]
-        internal int seq;
-        [System.NonSerialized]
         private Transform transformComponent;
         private bool active = true;
         private string tagName = "Untagged";
         private int layerIndex;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, new System.Type[0])
         {

@@ -73,11 +73,6 @@ namespace UnityEngine
             }
         }
 
-        public static Object FindObjectOfType(System.Type type)
-        {
-            return FindObjectOfType(type, false);
-        }
-
         /// <summary>The first object of the type; with includeInactive, objects not active in the hierarchy count too.</summary>
         public static Object FindObjectOfType(System.Type type, bool includeInactive)
         {
@@ -100,16 +95,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T), false);
-        }
-
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T), includeInactive);
         }
     }
 }

@@ -125,7 +125,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject;
-        public Collider2D collider;
         public Vector2 relativeVelocity;
     }
 
@@ -330,8 +329,8 @@ namespace UnityEngine
             }
             if (started)
             {
-                Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b, relativeVelocity = velocityB - velocityA });
-                Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a, relativeVelocity = velocityA - velocityB });
+                Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, relativeVelocity = velocityB - velocityA });
+                Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, relativeVelocity = velocityA - velocityB });
             }
         }
 

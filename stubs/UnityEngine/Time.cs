@@ -6,13 +6,10 @@ namespace UnityEngine
     public static class Time
     {
         private static float scale = 1f;
-        private static double unscaledExact;
 
         /// <summary>Scaled time since the world began, kept exact for coroutine waits.</summary>
         internal static double exactTime;
 
-        public static float time { get { return (float)exactTime; } }
-        public static float unscaledTime { get { return (float)unscaledExact; } }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
@@ -29,14 +26,12 @@ namespace UnityEngine
             frameCount++;
             unscaledDeltaTime = delta;
             deltaTime = delta * scale;
-            unscaledExact += delta;
             exactTime += deltaTime;
         }
 
         internal static void Reset()
         {
             scale = 1f;
-            unscaledExact = 0;
             exactTime = 0;
             deltaTime = 0f;
             unscaledDeltaTime = 0f;

@@ -179,11 +179,6 @@ namespace UnityEngine.UI
     {
         private readonly List<UIVertex> vertices = new List<UIVertex>();
 
-        public int currentVertCount
-        {
-            get { return vertices.Count; }
-        }
-
         public void AddUIVertexTriangleStream(List<UIVertex> verts)
         {
             vertices.AddRange(verts);
@@ -231,7 +226,7 @@ namespace UnityEngine.UI
             {
                 if (Holds(graphics[i], eventData.position))
                 {
-                    resultAppendList.Add(new RaycastResult { gameObject = graphics[i].gameObject });
+                    resultAppendList.Add(new RaycastResult());
                 }
             }
         }
