@@ -44,19 +44,7 @@ namespace UnityEngine
             Transform t = copy.transform;
             t.localPosition = placed ? position : source.transform.position;
             t.localRotation = placed ? rotation : source.transform.rotation;
-            if (copy.activeInHierarchy)
-            {
-                List<Component> list = new List<Component>();
-                foreach (object o in map.Values)
-                {
-                    if (o is Component)
-                    {
-                        list.Add((Component)o);
-                    }
-                }
-                list.Sort((a, b) => a.seq.CompareTo(b.seq));
-                Engine.Activate(list);
-            }
+            Engine.ActivityChanged(copy, false);
             return component != null ? (Object)map[component] : copy;
         }
 
@@ -112,7 +100,7 @@ namespace UnityEngine
         /// <summary>Whether the engine would keep a field of this type in a game's component.</summary>
         private static bool Serialized(System.Type type)
         {
-            if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type.IsValueType || typeof(Object).IsAssignableFrom(type))
+            if (type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type))
             {
                 return true;
             }
@@ -133,7 +121,7 @@ namespace UnityEngine
                 && (type.Assembly == stubs || (type.IsDefined(typeof(System.SerializableAttribute), false) && !InSystem(type)));
         }
 
-        internal static bool InSystem(System.Type type)
+        private static bool InSystem(System.Type type)
         {
             return type.Namespace != null && (type.Namespace == "System" || type.Namespace.StartsWith("System."));
         }

@@ -14,7 +14,7 @@ namespace UnityEngine
         /// <summary>Other stand-ins add clearing of their own state here; Reset calls it.</summary>
         internal static System.Action OnReset;
         private static readonly List<KeyValuePair<Object, double>> pendingDestroys = new List<KeyValuePair<Object, double>>();
-        private static readonly Dictionary<System.Tuple<System.Type, string>, MethodInfo> methods = new Dictionary<System.Tuple<System.Type, string>, MethodInfo>();
+        private static readonly Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
         private static List<System.Action> nextFrame = new List<System.Action>();
         private static int sequence;
 
@@ -105,29 +105,17 @@ namespace UnityEngine
         /// <summary>OnApplicationPause(paused) to every active MonoBehaviour.</summary>
         public static void ApplicationPause(bool paused)
         {
-            foreach (MonoBehaviour b in behaviours.ToArray())
-            {
-                if (b.awoken && !b.destroyed && b.gameObject.activeInHierarchy)
-                {
-                    Send(b, "OnApplicationPause", paused);
-                }
-            }
+            SendToActive("OnApplicationPause", paused);
         }
 
         /// <summary>OnApplicationQuit to every active MonoBehaviour, then every object disabled.</summary>
         public static void Quit()
         {
-            foreach (MonoBehaviour b in behaviours.ToArray())
-            {
-                if (b.awoken && !b.destroyed && b.gameObject.activeInHierarchy)
-                {
-                    Send(b, "OnApplicationQuit");
-                }
-            }
+            SendToActive("OnApplicationQuit");
             foreach (MonoBehaviour b in behaviours.ToArray())
             {
                 SetLive(b, false);
-                StopCoroutines(b);
+                b.StopAllCoroutines();
             }
         }
 
@@ -200,6 +188,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The message to every awoken behaviour on an active object, enabled or not.</summary>
+        private static void SendToActive(string message, object arg = null)
+        {
+            foreach (MonoBehaviour b in behaviours.ToArray())
+            {
+                if (b.awoken && !b.destroyed && b.gameObject.activeInHierarchy)
+                {
+                    Send(b, message, arg);
+                }
+            }
+        }
+
         private static void Broadcast(string message)
         {
             int count = behaviours.Count;
@@ -216,7 +216,7 @@ namespace UnityEngine
         /// <summary>The message method of that name, private or public, taking at most one argument.</summary>
         internal static MethodInfo FindMethod(System.Type type, string name)
         {
-            System.Tuple<System.Type, string> key = System.Tuple.Create(type, name);
+            (System.Type, string) key = (type, name);
             MethodInfo found;
             if (methods.TryGetValue(key, out found))
             {
@@ -256,7 +256,7 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>After go's activity or parent changed: Awake/OnEnable or OnDisable for its part of the hierarchy.</summary>
+        /// <summary>After go's activity or parent changed, or go was copied: Awake/OnEnable or OnDisable for its part of the hierarchy.</summary>
         internal static void ActivityChanged(GameObject go, bool was)
         {
             bool now = go.activeInHierarchy;
@@ -330,7 +330,7 @@ namespace UnityEngine
             if ((object)b != null)
             {
                 SetLive(b, false);
-                StopCoroutines(b);
+                b.StopAllCoroutines();
             }
         }
 
@@ -340,17 +340,6 @@ namespace UnityEngine
             {
                 b.live = live;
                 Send(b, live ? "OnEnable" : "OnDisable");
-            }
-        }
-
-        private static void StopCoroutines(MonoBehaviour b)
-        {
-            foreach (Coroutine c in coroutines)
-            {
-                if ((object)c.owner == b)
-                {
-                    c.done = true;
-                }
             }
         }
 

@@ -67,7 +67,6 @@ namespace UnityEngine
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         [System.NonSerialized]
         internal List<Collider2D> touching = new List<Collider2D>();
@@ -86,13 +85,6 @@ namespace UnityEngine
         }
 
         internal abstract Physics2D.Shape GetShape();
-
-        internal Vector2 WorldCentre(out Vector2 scale)
-        {
-            scale = transform.lossyScale;
-            Vector3 position = transform.position;
-            return new Vector2(position.x + offset.x * scale.x, position.y + offset.y * scale.y);
-        }
     }
 
     public class CircleCollider2D : Collider2D
@@ -101,9 +93,8 @@ namespace UnityEngine
 
         internal override Physics2D.Shape GetShape()
         {
-            Vector2 scale;
-            Vector2 centre = WorldCentre(out scale);
-            return Physics2D.Shape.Circle(centre, radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y)));
+            Vector3 scale = transform.lossyScale;
+            return Physics2D.Shape.Circle(transform.position, radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y)));
         }
     }
 
@@ -113,9 +104,8 @@ namespace UnityEngine
 
         internal override Physics2D.Shape GetShape()
         {
-            Vector2 scale;
-            Vector2 centre = WorldCentre(out scale);
-            return Physics2D.Shape.Box(centre, new Vector2(Mathf.Abs(size.x * scale.x) / 2f, Mathf.Abs(size.y * scale.y) / 2f));
+            Vector3 scale = transform.lossyScale;
+            return Physics2D.Shape.Box(transform.position, new Vector2(Mathf.Abs(size.x * scale.x) / 2f, Mathf.Abs(size.y * scale.y) / 2f));
         }
     }
 

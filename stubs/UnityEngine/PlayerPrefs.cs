@@ -41,7 +41,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        private static void Save()
         {
             StringBuilder text = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in Values)

@@ -8,14 +8,12 @@ using UnityEngine.EventSystems;
 namespace UnityEngine
 {
     /// <summary>
-    /// Fades and gates the UI below it: a button under a group that is not interactable can't be pressed,
-    /// and graphics under a group that doesn't block raycasts are not hit.
+    /// Fades and gates the UI below it: a button under a group that is not interactable can't be pressed.
     /// </summary>
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     /// <summary>
@@ -262,11 +260,6 @@ namespace UnityEngine.UI
                 if (r != null)
                 {
                     centre += r.anchoredPosition;
-                }
-                CanvasGroup group = t.GetComponent<CanvasGroup>();
-                if (group != null && group.enabled && !group.blocksRaycasts)
-                {
-                    return false;
                 }
             }
             Vector2 half = rect.sizeDelta / 2f;
