@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -252,9 +251,12 @@ public class Host
         return alpha;
     }
 
-    private static string Faded(float alpha)
+    /// <summary>
+    /// " (alpha 0.50)" and the like, for a value short of full; nothing at full.
+    /// </summary>
+    private static string Partial(string what, float value)
     {
-        return alpha < 0.995f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.00})", alpha) : "";
+        return value < 0.995f ? string.Format(CultureInfo.InvariantCulture, " ({0} {1:0.00})", what, value) : "";
     }
 
     /// <summary>
@@ -269,7 +271,7 @@ public class Host
         text.AppendLine(string.Format(CultureInfo.InvariantCulture, "camera {0:0.0} {1:0.0}", camera.x, camera.y));
 
         AudioSource music = AudioManager.Instance.musicSource;
-        text.AppendLine(music.isPlaying ? "music " + music.clip.name + Volume(music.volume) : "music none");
+        text.AppendLine(music.isPlaying ? "music " + music.clip.name + Partial("volume", music.volume) : "music none");
 
         foreach (ParticleSystem ps in scene.GetComponentInChildren<Background>().GetComponentsInChildren<ParticleSystem>())
         {
@@ -285,7 +287,7 @@ public class Host
             float alpha = image.color.a * Alpha(image.transform);
             if (image.enabled && alpha > 0f && InView(rect) && rect.sizeDelta.x >= UnityEngine.Screen.width && rect.sizeDelta.y >= UnityEngine.Screen.height)
             {
-                text.AppendLine("cover " + PathOf(rect) + Faded(alpha));
+                text.AppendLine("cover " + PathOf(rect) + Partial("alpha", alpha));
             }
         }
 
@@ -295,7 +297,7 @@ public class Host
             string words = Regex.Replace(label.text, "<[^>]*>", "").Trim().Replace("\n", " / ");
             if (label.enabled && alpha > 0f && words.Length > 0 && InView(label.transform))
             {
-                text.AppendLine("text " + PathOf(label.transform) + ": " + words + Faded(alpha));
+                text.AppendLine("text " + PathOf(label.transform) + ": " + words + Partial("alpha", alpha));
             }
         }
 
@@ -303,7 +305,7 @@ public class Host
         {
             if (InView(button.transform))
             {
-                text.AppendLine("button " + button.name + (button.IsInteractable() ? "" : " (can't press)") + Faded(Alpha(button.transform)));
+                text.AppendLine("button " + button.name + (button.IsInteractable() ? "" : " (can't press)") + Partial("alpha", Alpha(button.transform)));
             }
         }
 
@@ -326,11 +328,6 @@ public class Host
             }
         }
         return text.ToString();
-    }
-
-    private static string Volume(float volume)
-    {
-        return volume < 0.995f ? string.Format(CultureInfo.InvariantCulture, " (volume {0:0.00})", volume) : "";
     }
 
     /// <summary>

@@ -18,6 +18,9 @@ public class Enemy : MonoBehaviour
     private int tutorialFragmentsDropped = 5;
 
     private Rigidbody2D body;
+    private MoveAndStayEnemy moveAndStay;
+    private StayAndSpinEnemy stayAndSpin;
+    private ExplodeEnemy explodeEnemy;
     private bool moving;
     private bool frozen;
     private bool spedUp;
@@ -26,6 +29,9 @@ public class Enemy : MonoBehaviour
     private void Awake()
     {
         body = GetComponent<Rigidbody2D>();
+        moveAndStay = GetComponent<MoveAndStayEnemy>();
+        stayAndSpin = GetComponent<StayAndSpinEnemy>();
+        explodeEnemy = GetComponent<ExplodeEnemy>();
     }
 
     private void Update()
@@ -81,10 +87,6 @@ public class Enemy : MonoBehaviour
         frozen = true;
         UpdateVelocity();
 
-        MoveAndStayEnemy moveAndStay = GetComponent<MoveAndStayEnemy>();
-        StayAndSpinEnemy stayAndSpin = GetComponent<StayAndSpinEnemy>();
-        ExplodeEnemy explodeEnemy = GetComponent<ExplodeEnemy>();
-
         if (moveAndStay != null)
         {
             moveAndStay.Pause();
@@ -109,10 +111,6 @@ public class Enemy : MonoBehaviour
 
         frozen = false;
         UpdateVelocity();
-
-        MoveAndStayEnemy moveAndStay = GetComponent<MoveAndStayEnemy>();
-        StayAndSpinEnemy stayAndSpin = GetComponent<StayAndSpinEnemy>();
-        ExplodeEnemy explodeEnemy = GetComponent<ExplodeEnemy>();
 
         if (moveAndStay != null)
         {

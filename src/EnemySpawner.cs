@@ -67,7 +67,7 @@ public class EnemySpawner : Singleton<EnemySpawner>
         }
     }
 
-    IEnumerator Spawn(bool spawnNow)
+    private IEnumerator Spawn(bool spawnNow)
     {
         float spawnTime = Mathf.Lerp(slowestSpawnTime, fastestSpawnTime, pace);
         int maxEnemies = (int)Mathf.Lerp(fewestEnemies, mostEnemies, pace);
