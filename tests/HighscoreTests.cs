@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class HighscoreTests : Play
@@ -13,8 +12,8 @@ public class HighscoreTests : Play
         Assert.Contains("Zone 2/Highscore: 77\n", Show());
         Assert.Contains("Zone 1/Highscore: 120\n", Do("click Zone 2 Left", "wait 1", "show"));
 
-        string paused = Do("click Zone 1 Start", "wait 5", "click Pause", "show");
-        string score = Regex.Match(paused, "Pause Screen/Score: Score: ([0-9]+)\n").Groups[1].Value;
+        Do("click Zone 1 Start", "wait 5", "click Pause");
+        string score = Shown("Pause Screen/Score").Substring("Score: ".Length);
         Assert.Contains("Zone 1/Highscore: " + score + "\n", Do("click Home", "wait 2", "show"));
     }
 }

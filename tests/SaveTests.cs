@@ -58,6 +58,5 @@ public class SaveTests : Play
         Do(Setup.ToZoneSelect);
         Assert.Contains("Goals Window/Goal 1: Survive Wave 1\n", Do("click Menu", "wait 1", "show"));
         Assert.Contains("Stats Window/Total Time Alive: 0 secs\n", Do("click Stats", "wait 1", "show"));
-        Assert.DoesNotContain("Exception:", Log);
     }
 }

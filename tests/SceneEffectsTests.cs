@@ -8,14 +8,6 @@ using Xunit;
 /// </summary>
 public class SceneEffectsTests : Play
 {
-    private static void Run(float seconds)
-    {
-        for (int i = 0; i < Mathf.RoundToInt(seconds * 60f); i++)
-        {
-            Engine.Step(1f / 60f);
-        }
-    }
-
     private static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " but " + actual);
@@ -48,7 +40,7 @@ public class SceneEffectsTests : Play
         stat.SetName("Close Calls");
         stat.SetValue("3");
         stat.SetColour(Color.red);
-        Run(0.5f);
+        Do("wait 0.5");
         Assert.Equal("Close Calls 3", stat.statName.text + " " + stat.statValue.text);
         Assert.Equal(Color.red, row.GetComponent<Image>().color);
         Assert.True(System.IO.File.Exists(VoxelBusters.NativePlugins.Demo.Utility.GetScreenshotPath()));
@@ -56,19 +48,19 @@ public class SceneEffectsTests : Play
         GameObject firstEffect = GameObject.Find("Effect(Clone)");
         Assert.NotNull(firstEffect);
 
-        Run(0.5f);
+        Do("wait 0.5");
         Assert.Equal(90f, spinner.eulerAngles.z, 0.1f);
         Near(new Vector3(-2f, 2f, 0f), basics.cubeA.position);
         Near(new Vector3(-2f, 2f, 0f), basics.cubeB.position);
-        Run(0.6f);
+        Do("wait 0.6");
         Assert.True(firstEffect == null);
         Assert.NotNull(GameObject.Find("Effect(Clone)"));
-        Run(0.4f);
+        Do("wait 0.4");
         Near(Vector3.zero, basics.cubeA.position);
         Near(new Vector3(4f, 2f, 0f), target.position);
         Near(new Vector3(0f, 135f, 0f), target.eulerAngles);
         Assert.Equal(0.2f, target.localScale.y, 0.01f);
-        Run(6f);
+        Do("wait 6");
         Near(Vector3.zero, target.position);
         Assert.Equal(1f, target.localScale.y, 0.01f);
     }
@@ -115,7 +107,7 @@ public class SceneEffectsTests : Play
         manager.TryGetNextObject("Speed Up", new Vector3(5f, 0f, 0f), Quaternion.identity, out spawned);
         spawned.GetComponent<SpeedUpPickup>().Reset();
 
-        Run(0.6f);
+        Do("wait 0.6");
         Assert.False(timedCopy.activeSelf);
         Assert.Equal(timedPool.transform, timedCopy.transform.parent);
         Assert.True(sparksCopy.activeSelf);
@@ -124,12 +116,12 @@ public class SceneEffectsTests : Play
         orb.AddComponent<Rigidbody2D>();
         orb.AddComponent<CircleCollider2D>();
         orb.transform.position = spawned.transform.position;
-        Run(0.5f);
+        Do("wait 0.5");
         Assert.False(sparksCopy.activeSelf);
         Assert.Equal(sparksPool.transform, sparksCopy.transform.parent);
         Assert.True(spawned.activeSelf);
         Assert.True(spawned.transform.Find("Explode").gameObject.activeSelf);
-        Run(1f);
+        Do("wait 1");
         Assert.False(spawned.activeSelf);
     }
 }

@@ -15,7 +15,7 @@ public class StatsTests : Play
     }
 
     [Fact]
-    public void TimesShowHoursMinsAndSecsLeavingOutZeroHoursAndMins()
+    public void TimesShowHoursMinsAndSecsLeavingOutZeroMins()
     {
         Do("quit");
         Setup.Json(dataPath, "stats.dat", "{\"statistics\":[7260,3601]}");

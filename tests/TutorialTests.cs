@@ -4,7 +4,8 @@ using Xunit;
 public class TutorialTests : Play
 {
     /// <summary>
-    /// Origins' start, the title, the two move targets and the enemy avoided by the other two.
+    /// Origins' start, the title, the two move targets, the enemy avoided by the other two, and
+    /// the fragments instruction tapped away.
     /// </summary>
     private void PlayToTheFragments()
     {
@@ -15,6 +16,7 @@ public class TutorialTests : Play
         Assert.Contains("Avoid Instruction", Do(TapOn("move target"), "wait 4", "show"));
         Do(TapOn("move target"), "wait 4");
         Assert.Contains("Fragments Instruction 1", Do(TapOn("move target"), "wait 4.5", "show"));
+        Do("tap 960 540", "wait 0.1");
     }
 
     /// <summary>
@@ -36,7 +38,6 @@ public class TutorialTests : Play
     public void OriginsPlaysTheTutorialToTheEndAndZoneOneShows()
     {
         PlayToTheFragments();
-        Do("tap 960 540", "wait 0.1");
         Collect("orb fragment", "Pickups Instruction");
         Assert.Contains("Pickups Instruction 2: Collect 5 charge orbs\n", Collect("charge orb", "End Tutorial: Tutorial complete"));
         string zones = Do("wait 5", "show");
@@ -49,7 +50,6 @@ public class TutorialTests : Play
     public void ACrashDuringTheTutorialRespawnsTheOrbsAndTheStepGoesOn()
     {
         PlayToTheFragments();
-        Do("tap 960 540", "wait 0.1");
         Assert.Contains("(exploded)", Do(TapOn("(red)"), "wait 2.5", "show"));
         string after = Do("wait 3", "show");
         Assert.Contains("(green)", after);
