@@ -305,7 +305,7 @@ public class Host
         {
             if (InView(button.transform))
             {
-                text.AppendLine("button " + button.name + (button.IsInteractable() ? "" : " (can't press)") + Partial("alpha", Alpha(button.transform)));
+                text.AppendLine("button " + button.name + Colour(button.GetComponent<Image>()) + (button.IsInteractable() ? "" : " (can't press)") + Partial("alpha", Alpha(button.transform)));
             }
         }
 
@@ -328,6 +328,19 @@ public class Host
             }
         }
         return text.ToString();
+    }
+
+    /// <summary>
+    /// " (green)" and the like, where the game has coloured the button other than white.
+    /// </summary>
+    private static string Colour(Image image)
+    {
+        Color c = image.color;
+        if (c.r == 1f && c.g == 1f && c.b == 1f)
+        {
+            return "";
+        }
+        return c == Color.green ? " (green)" : string.Format(CultureInfo.InvariantCulture, " (colour {0:0.##} {1:0.##} {2:0.##})", c.r, c.g, c.b);
     }
 
     /// <summary>

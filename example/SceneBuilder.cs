@@ -591,9 +591,9 @@ public static class SceneBuilder
         settings.effectsVolumeSlider = MakeSlider("Effects Volume", s, 0f, 120f, -80f, 0f, settings.OnEffectsVolumeValueChanged);
         MakeButton("Reset Game", s, 0f, 0f, settings.OnResetGameButtonPressed);
         LiveCommentaryUI commentary = s.gameObject.AddComponent<LiveCommentaryUI>();
-        commentary.offButton = MakeButton("Commentary Off", s, -300f, -150f, commentary.OnOffButtonPressed).GetComponent<Image>();
-        commentary.audioButton = MakeButton("Commentary Audio", s, 0f, -150f, commentary.OnAudioButtonPressed).GetComponent<Image>();
-        commentary.facecamButton = MakeButton("Commentary Facecam", s, 300f, -150f, commentary.OnFacecamButtonPressed).GetComponent<Image>();
+        commentary.offButton = MakeButton("Off", s, -300f, -150f, commentary.OnOffButtonPressed).GetComponent<Image>();
+        commentary.audioButton = MakeButton("Audio", s, 0f, -150f, commentary.OnAudioButtonPressed).GetComponent<Image>();
+        commentary.facecamButton = MakeButton("Facecam", s, 300f, -150f, commentary.OnFacecamButtonPressed).GetComponent<Image>();
 
         system.aboutWindow = Window("About Window", w, false);
         Transform a = system.aboutWindow.transform;

@@ -12,14 +12,17 @@ public class EveryplayHelper : Singleton<EveryplayHelper>
         // Subscribes once per instance for the object's lifetime; there is no matching
         // unsubscribe.
         Everyplay.ReadyForRecording += OnReadyForRecording;
+        Everyplay.FaceCamRecordingPermission += CheckForRecordingPermission;
     }
 
     public void MoveFacecamForInGame()
     {
+        Everyplay.FaceCamSetPreviewOrigin(Everyplay.FaceCamPreviewOrigin.BottomLeft);
     }
 
     public void MoveFacecamForTitle()
     {
+        Everyplay.FaceCamSetPreviewOrigin(Everyplay.FaceCamPreviewOrigin.BottomRight);
     }
 
     void OnReadyForRecording(bool enabled)
@@ -72,15 +75,19 @@ public class EveryplayHelper : Singleton<EveryplayHelper>
 
     public void StartFaceCam()
     {
+        Everyplay.FaceCamSetAudioOnly(false);
+        Everyplay.FaceCamRequestRecordingPermission();
     }
 
     public void StopFaceCam()
     {
+        Everyplay.FaceCamStopSession();
     }
 
     public void StartFaceCamAudioOnly()
     {
-
+        Everyplay.FaceCamSetAudioOnly(true);
+        Everyplay.FaceCamRequestRecordingPermission();
     }
 
     private void CheckForRecordingPermission(bool granted)

@@ -69,6 +69,7 @@ public class TitleUIController : Singleton<TitleUIController>
 
     public void OnNoAdsButtonPressed()
     {
+        Singleton<RealMoneyStore>.Instance.OnNoAdsButtonPressed();
     }
 
     public void OnStartButtonPressed()

@@ -3,9 +3,13 @@ using Xunit;
 public class TitleTests : Play
 {
     [Fact]
-    public void TheStartButtonStartsAZoneOneGame()
+    public void TheStartButtonStartsAZoneOneGameAndNoAdsAsksTheStore()
     {
-        string game = Do("wait 3", "click Start", "wait 3", "show");
+        Do("wait 3", "click No Ads", "wait 0.1");
+        Assert.Contains("OnPurchaseFailed: FAIL. Product: '" + Purchaser.kProductIDNoAds + "'", Log);
+        Assert.True(Player.Instance.ShowAds);
+
+        string game = Do("click Start", "wait 3", "show");
         Assert.Contains("camera 0.0 -40.0\n", game);
         Assert.Contains("music Game Music\n", game);
         Assert.Contains("orb Player Orb 1", game);
