@@ -506,6 +506,7 @@ public static class SceneBuilder
 
     /// <summary>
     /// The tutorial's move targets and enemy start sit in the arena; its instructions in the in-game UI.
+    /// The third and fourth targets lie across the enemy's line (y = 0) from the orbs at the first two.
     /// </summary>
     private static void BuildTutorial(Transform g)
     {
@@ -513,7 +514,7 @@ public static class SceneBuilder
         gameController.tutorialParent = tutorialParent;
         TutorialController tutorial = tutorialParent.AddComponent<TutorialController>();
         tutorial.moveTargetParent = Make("Move Targets", tutorialParent.transform).transform;
-        Vector2[] targets = { new Vector2(-8f, 4f), new Vector2(8f, -4f), new Vector2(8f, 4f), new Vector2(-8f, -4f) };
+        Vector2[] targets = { new Vector2(-8f, 4f), new Vector2(8f, -4f), new Vector2(-8f, -4f), new Vector2(8f, 4f) };
         GameObject[] moveTargets = new GameObject[targets.Length];
         for (int i = 0; i < targets.Length; i++)
         {

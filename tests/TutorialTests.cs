@@ -4,16 +4,27 @@ using Xunit;
 public class TutorialTests : Play
 {
     /// <summary>
-    /// Origins' start, the title, the two move targets, the enemy avoided by the other two, and
-    /// the fragments instruction tapped away.
+    /// Origins' start, the title, the two move targets, the enemy avoided by the other two (after
+    /// one badly timed try, if asked), and the fragments instruction tapped away.
     /// </summary>
-    private void PlayToTheFragments()
+    private void PlayToTheFragments(bool crashInTheAvoidStep = false)
     {
         Do(Setup.ToZoneSelect);
         Assert.Contains("Tutorial Title: Tutorial\n", Do("click Origins Start", "wait 4", "show"));
         Assert.Contains("Move Instruction 1", Do("wait 1.5", "show"));
         Assert.Contains("Move Instruction 2", Do(TapOn("move target"), "wait 2.5", "show"));
         Assert.Contains("Avoid Instruction", Do(TapOn("move target"), "wait 4", "show"));
+        if (crashInTheAvoidStep)
+        {
+            // Sent across the enemy's line as it comes: the orb crashes and the step starts again.
+            string crash = Do("wait 0.5", TapOn("move target"), "wait 1.5", "show");
+            Assert.Contains("(exploded)", crash);
+            Assert.DoesNotContain("Avoid Instruction", crash);
+            string again = Do("wait 7.5", "show");
+            Assert.Contains("Avoid Instruction", again);
+            Assert.Contains("move target Move Target 3", again);
+            Assert.Contains("(green)", again);
+        }
         Do(TapOn("move target"), "wait 4");
         Assert.Contains("Fragments Instruction 1", Do(TapOn("move target"), "wait 4.5", "show"));
         Do("tap 960 540", "wait 0.1");
@@ -35,9 +46,9 @@ public class TutorialTests : Play
     }
 
     [Fact]
-    public void OriginsPlaysTheTutorialToTheEndAndZoneOneShows()
+    public void OriginsPlaysTheTutorialWithACrashInTheAvoidStepToTheEndAndZoneOneShows()
     {
-        PlayToTheFragments();
+        PlayToTheFragments(true);
         Collect("orb fragment", "Pickups Instruction");
         Assert.Contains("Pickups Instruction 2: Collect 5 charge orbs\n", Collect("charge orb", "End Tutorial: Tutorial complete"));
         string zones = Do("wait 5", "show");
