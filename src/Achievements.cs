@@ -44,10 +44,14 @@ public class Achievements : Singleton<Achievements> {
     void ReportAchievement (string globalID, double progress)
     {
         // Without an available service and an authenticated user the report is dropped. The ID
-        // stays marked complete, so it is not retried this session.
+        // is then unmarked, so the check after login reports it.
         if (Singleton<GameCenter>.Instance.IsGameServicesAvailable() && Singleton<GameCenter>.Instance.IsUserAuthenticated())
         {
             NPBinding.GameServices.ReportProgressWithGlobalID(globalID, progress, (bool _status, string _error) => {});
+        }
+        else
+        {
+            thisSessionComplete.Remove(globalID);
         }
     }
  
@@ -116,8 +120,8 @@ public class Achievements : Singleton<Achievements> {
         // Fires only while Level is exactly 20.
         if (Singleton<Player>.Instance.Level == 20)
         {
-            // Marked before reporting, so a dropped report is not repeated. A progress of 100 is
-            // full completion.
+            // Marked before reporting; a dropped report unmarks it. A progress of 100 is full
+            // completion.
             thisSessionComplete.Add(achievementGlobalIDs[(int)AchievementType.NeoMaster]);
             ReportAchievement(achievementGlobalIDs[(int)AchievementType.NeoMaster], 100);
         }

@@ -108,9 +108,8 @@ public class GameCenter : Singleton<GameCenter>
                     if(Singleton<Player>.Instance.GetHighScore(ZoneID.ZoneTwo, ScoreType.Alltime) > 0) { Singleton<Player>.Instance.SetHighScore(ZoneID.ZoneTwo, Singleton<Player>.Instance.GetHighScore(ZoneID.ZoneTwo, ScoreType.Alltime)); }
                     if(Singleton<Player>.Instance.GetHighScore(ZoneID.ZoneThree, ScoreType.Alltime) > 0) { Singleton<Player>.Instance.SetHighScore(ZoneID.ZoneThree, Singleton<Player>.Instance.GetHighScore(ZoneID.ZoneThree, ScoreType.Alltime)); }
                     if(Singleton<Player>.Instance.GetHighScore(ZoneID.ZoneFour, ScoreType.Alltime) > 0) { Singleton<Player>.Instance.SetHighScore(ZoneID.ZoneFour, Singleton<Player>.Instance.GetHighScore(ZoneID.ZoneFour, ScoreType.Alltime)); }
-                    // Throws if nothing has subscribed, because the event is invoked without a
-                    // null check.
-                    OnLoggedIn();
+                    if (OnLoggedIn != null)
+                        OnLoggedIn();
 				}
 				else {
 					Debug.Log ("Sign-In Failed with error " + error);

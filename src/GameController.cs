@@ -311,10 +311,11 @@ public class GameController : Singleton<GameController>
         AddToScore(CalculatePickupValue());
         PickupUIBar.Instance.PickupCollected();
         // Clamped so the counter never exceeds pickupsNeeded, even if pickups arrive during the
-        // end-of-wave sequence.
+        // end-of-wave sequence; only the pickup that reaches it completes the wave.
+        bool waveAlreadyCompleted = pickupsCollected >= pickupsNeeded;
         pickupsCollected = Mathf.Min(pickupsCollected + 1, pickupsNeeded);
 
-        if (pickupsCollected >= pickupsNeeded)
+        if (pickupsCollected >= pickupsNeeded && !waveAlreadyCompleted)
         {
             StartCoroutine("WaveCompleted");
         }

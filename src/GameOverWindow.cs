@@ -175,8 +175,9 @@ public class GameOverWindow : MonoBehaviour
     {
         if (reviewing && !pauseStatus)
         {
+            reviewing = false;
             // The review counts only if the app was away more than 5 seconds after opening the
-            // store page.
+            // store page; a quicker return ends it.
             if ((DateTime.Now - startReviewTime).TotalSeconds > 5)
             {
                 ReviewSuccess();

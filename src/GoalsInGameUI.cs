@@ -40,11 +40,11 @@ public class GoalsInGameUI : MonoBehaviour {
 
             // Goal completed
             if (goalInfo.Completed) {
-                // Completed goals are only dimmed to 0.35 alpha. Their text is not replaced, so it
-                // keeps whatever the Text held before.
+                // Completed goals show dimmed to 0.35 alpha.
                 Color color = goals[i].color;
                 color.a = 0.35f;
                 goals[i].color = color;
+                goals[i].text = goalInfo.Description;
             }
             // Goal NOT completed
             else {

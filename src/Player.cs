@@ -344,10 +344,18 @@ public class Player : Singleton<Player>
             //Load the file
             FileStream file = File.Open(saveFilePath, FileMode.Open);
             BinaryReader reader = new BinaryReader(file);
-            PlayerData data = PlayerData.Read(reader);
+            PlayerData data;
+            try
+            {
+                data = PlayerData.Read(reader);
+            }
+            catch (EndOfStreamException)
+            {
+                data = null;
+            }
             reader.Close();
 
-            // An unrecognised file leaves the defaults in place.
+            // An unrecognised or cut-short file leaves the defaults in place.
             if (data == null)
                 return;
 

@@ -173,8 +173,9 @@ public class PlayerShip : MonoBehaviour {
 			float clampVolume = other.relativeVelocity.magnitude/8f;
 			AudioManager.Instance.Play("Bounce", clampVolume, 1.1f);
 			rebounded = true;
-			// Started by name so it can be stopped by name; each bounce restarts its own
-			// two-second timer.
+			// Started by name so it can be stopped by name; each bounce restarts the two-second
+			// timer.
+			StopCoroutine("ReboundTimedown");
 			StartCoroutine("ReboundTimedown");
 			if(shieldActivated)
 				shieldHit.Play();
@@ -282,7 +283,7 @@ public class PlayerShip : MonoBehaviour {
 			TrailRenderer trail = transform.GetChild(0).GetComponent<TrailRenderer>();
 			// The trail is detached so it can fade out for a second after the orb stops.
 			trail.transform.parent = null;
-			Destroy(trail, 1f);
+			Destroy(trail.gameObject, 1f);
 
 			parentPS.Stop(true);
 			gridForce.enabled = false;

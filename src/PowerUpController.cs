@@ -101,7 +101,7 @@ public class PowerUpController : Singleton<PowerUpController>
 
                 // Restart
                 timeElapsed = 0.0f;
-                spawnTime = Random.Range(minSpawnTime, maxSpawnTime);
+                spawnTime = Random.Range(minSpawnTime, maxSpawnTime - Singleton<Player>.Instance.PowerUpFrequencyUnlocked * 5);
 
                 // Wait before spawning again
                 StopSpawning();

@@ -30,8 +30,9 @@ public class PowerUpPickup : MonoBehaviour {
 	void Start () {
 		vectorGrid = GameObject.Find("Vector Grid").GetComponent<VectorGrid>();
 		gridForce.m_VectorGrid = vectorGrid;
-		// Pulses the grid push from 4 down to 0 over one second, restarting forever.
-		DOTween.To(X => gridForce.m_ForceScale = X, 4f, 0f, 1).SetLoops(-1);
+		// Pulses the grid push from 4 down to 0 over one second, restarting until the pickup is
+		// destroyed.
+		DOTween.To(X => gridForce.m_ForceScale = X, 4f, 0f, 1).SetLoops(-1).SetLink(gameObject);
 
 		StartCoroutine(CycleType());
 	}

@@ -4,18 +4,20 @@ public class ThemeButton : MonoBehaviour
 {
     public GameObject button;
     public GameObject unlock;
+    private bool unlocked;
 
     /// <summary>
-    /// Start resets to the locked view, so Unlock only sticks once Start has run.
+    /// Start shows the locked view, unless Unlock has already run.
     /// </summary>
     private void Start()
     {
-        button.SetActive(false);
-        unlock.SetActive(true);
+        button.SetActive(unlocked);
+        unlock.SetActive(!unlocked);
     }
 
     public void Unlock()
     {
+        unlocked = true;
         button.SetActive(true);
         unlock.SetActive(false);
     }

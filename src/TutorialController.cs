@@ -123,10 +123,11 @@ public class TutorialController : Singleton<TutorialController>
         if (interact1 || interact2)
         {
             // dismissAllowed is set by the instruction coroutines 1.5 s after the instruction
-            // appears. StopAllCoroutines cancels their auto-advance, so the step doesn't change
-            // twice.
+            // appears, and cleared here. Stopping the step's coroutine cancels its auto-advance,
+            // so the step doesn't change twice; a crash's recovery goes on.
             if (dismissAllowed)
             {
+                dismissAllowed = false;
                 if (state == TutorialState.OrbFragments1)
                 {
                     StopAllCoroutines();
@@ -135,7 +136,7 @@ public class TutorialController : Singleton<TutorialController>
                 }
                 else if (state == TutorialState.Pickups1)
                 {
-                    StopAllCoroutines();
+                    StopCoroutine("Pickups1");
                     pickupInstruction1.SetActive(false);
                     ChangeState(TutorialState.Pickups2);
                 }
@@ -163,10 +164,11 @@ public class TutorialController : Singleton<TutorialController>
 
     public void PickupCollected()
     {
-        // Max keeps the count from going below zero when pickups keep arriving.
+        // Max keeps the count from going below zero when pickups keep arriving; only the step's
+        // last pickup starts the explosion.
         pickupsLeft = Mathf.Max(pickupsLeft - 1, 0);
 
-        if (pickupsLeft <= 0)
+        if (pickupsLeft <= 0 && state == TutorialState.Pickups2)
         {
             pickupInstruction2.SetActive(false);
             Singleton<PickupSpawner>.Instance.Reset();

@@ -13,6 +13,11 @@ public class UserHighscores : MonoBehaviour
         // separators, in step with every score change.
         Player.OnScoreChanged += UpdateScores;
     }
+
+    private void OnDestroy()
+    {
+        Player.OnScoreChanged -= UpdateScores;
+    }
    
     private void UpdateScores()
     {

@@ -214,8 +214,9 @@ public class ZoneSelect : Singleton<ZoneSelect>
         Camera.main.GetComponent<Camera2DFollow>().enabled = false;
         
         // This cancels a pending delayed deactivation, so a screen opened within a second of
-        // leaving is not hidden.
-        StopAllCoroutines();
+        // leaving is not hidden; a zone slide goes on.
+        StopCoroutine("DeactivateMenu");
+        StopCoroutine("DeactivateMenuAndGame");
         
         menuScreen.SetActive(true);
 
@@ -228,7 +229,7 @@ public class ZoneSelect : Singleton<ZoneSelect>
 
         Camera.main.GetComponent<Camera2DFollow>().enabled = false;
         
-        StopAllCoroutines();
+        StopCoroutine("DeactivateMenu");
         
         storeScreen.SetActive(true);
        
@@ -241,7 +242,7 @@ public class ZoneSelect : Singleton<ZoneSelect>
 		
 		Camera.main.GetComponent<Camera2DFollow>().enabled = false;
 		
-		StopAllCoroutines();
+		StopCoroutine("DeactivateMenu");
 		
 		getMoreOrbsScreen.SetActive(true);
 		
@@ -254,8 +255,8 @@ public class ZoneSelect : Singleton<ZoneSelect>
 
         Singleton<AudioManager>.Instance.Play("UI Alternate Click");
 
-        // Started by name so StopAllCoroutines in the open handlers can cancel it; all three side
-        // screens close after the camera returns.
+        // Started by name so the open handlers can stop it by name; all three side screens close
+        // after the camera returns.
         StartCoroutine("DeactivateMenu");
     }
     
@@ -441,9 +442,9 @@ public class ZoneSelect : Singleton<ZoneSelect>
 
         Camera.main.GetComponent<Camera2DFollow>().enabled = true;
 
-        // Stops pending delayed deactivations so they do not clean up the game that is about to
+        // Stops a pending delayed deactivation so it does not clean up the game that is about to
         // start.
-        StopAllCoroutines();
+        StopCoroutine("DeactivateMenuAndGame");
 
         // Leftover orbs and pickups from a previous run are removed before the game is
         // reactivated.
@@ -501,8 +502,8 @@ public class ZoneSelect : Singleton<ZoneSelect>
 
         UpdateTopBar();
 
-        // Started by name so that StartGame's StopAllCoroutines cancels it if a new game begins
-        // within the second.
+        // Started by name so that StartGame can stop it by name if a new game begins within the
+        // second.
         StartCoroutine("DeactivateMenuAndGame");
     }
 

@@ -32,6 +32,14 @@ public class ZoneUI : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        ZoneSelect.OnMoveStart -= DisableMoveButtons;
+        ZoneSelect.OnMoveComplete -= EnableMoveButtons;
+        SettingsWindow.OnResetGame -= UpdateUI;
+        GameController.OnTutorialCompleted -= UpdateUI;
+    }
+
     void OnEnable()
     {
         // Refreshes each time the screen is shown; on first enable this runs before Start

@@ -17,9 +17,9 @@ public class lightScript: MonoBehaviour{
     void Update () {
         if (Impact)
         {
-            // With Sqr 49 at 60 fps this takes about 0.29 per frame, reaching zero in about 24
-            // frames.
-            GetComponent<Light>().intensity -= (1/Time.deltaTime)*Sqr*0.0001f;
+            // With Sqr 49 this takes about 17.6 a second (0.29 per frame at 60 fps), reaching zero
+            // in about 0.4 s at any frame rate.
+            GetComponent<Light>().intensity -= Time.deltaTime*Sqr*0.36f;
             if(GetComponent<Light>().intensity<=0){
                 Destroy(gameObject);
             }

@@ -31,7 +31,7 @@ public class GoalsTests : Play
         Do(Setup.ToZoneSelect);
         string[] shows = SitOut(33);
         Assert.Contains("Goals UI/Goal 3: Survive for 20 seconds\n", shows[0]);
-        Assert.DoesNotContain("Goals UI/Goal 1", shows[0]);
+        Assert.Contains("Goals UI/Goal 1: Survive Wave 1 (alpha 0.35)\n", shows[0]);
         Assert.InRange(shows.Count(show => show.Contains("Notification: Completed: / Survive for 20 seconds")), 1, 4);
         Assert.Contains(shows, show => show.Contains("Notification: Level Up! / Level 1 Completed"));
 

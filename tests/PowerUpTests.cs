@@ -10,6 +10,8 @@ public class PowerUpTests : Play
     {
         Setup.Player(dataPath, zone: ZoneID.ZoneOne, powerUpFrequency: 5);
         StartZoneOne();
+        // Random numbers that, without the upgrade's cut, keep the second power-up away 36 s.
+        UnityEngine.Random.InitState(2);
         OrbController.Instance.ActiveShields();
         for (int i = 0; i < 20 && !Show().Contains("power-up"); i++)
         {
@@ -25,5 +27,9 @@ public class PowerUpTests : Play
         Assert.Equal(notice != notices[4], Find<PowerUpUIBar>().gameObject.activeInHierarchy);
         Do("wait 15");
         Assert.False(Find<PowerUpUIBar>().gameObject.activeInHierarchy);
+
+        // The upgrade brings the next one sooner too.
+        OrbController.Instance.ActiveShields();
+        Assert.Contains("power-up", Do("tap 300 300", "wait 0.5", "tap 1600 800", "wait 15", "show"));
     }
 }

@@ -66,6 +66,20 @@ public class SceneEffectsTests : Play
     }
 
     [Fact]
+    public void AFlashFadesAsFastAtThirtyFramesASecond()
+    {
+        Engine.Reset();
+        GameObject flash = new GameObject("Flash");
+        flash.AddComponent<Light>();
+        flash.AddComponent<lightScript>();
+        for (int i = 0; i < 15; i++)
+        {
+            Engine.Step(1f / 30f);
+        }
+        Assert.True(flash == null);
+    }
+
+    [Fact]
     public void PooledEffectsAndTheSpeedUpPickupGoBackToTheirPools()
     {
         Engine.Reset();

@@ -16,4 +16,14 @@ public class ServicesTests : Play
         Do("click Unlock", "wait 1", "click Achievements", "wait 0.1");
         Assert.Contains("Achievements: ACH_ZONER 100%\n", Log);
     }
+
+    [Fact]
+    public void AnAchievementReachedBeforeTheSignInAnswersIsReportedAfterIt()
+    {
+        // The first frame has asked for the sign-in; the answer comes on a later one.
+        Player.Instance.UnlockedZone = ZoneID.ZoneFour;
+        Do(Setup.ToZoneSelect);
+        Do("click Achievements", "wait 0.1");
+        Assert.Contains("Achievements: ACH_ZONER 100%\n", Log);
+    }
 }

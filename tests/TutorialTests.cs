@@ -67,4 +67,16 @@ public class TutorialTests : Play
         Assert.Contains("Fragments Instruction 2", after);
         Assert.Contains("orb fragment", after);
     }
+
+    [Fact]
+    public void TheChargeOrbInstructionWaitsItsTimeAndTappedAwayAfterACrashTheOrbsStillReturn()
+    {
+        PlayToTheFragments();
+        Collect("orb fragment", "Pickups Instruction 1");
+        string crash = Do(TapOn("(red)"), "wait 1", "show");
+        Assert.Contains("Pickups Instruction 1", crash);
+        Assert.Contains("(exploded)", crash);
+        Assert.Contains("Pickups Instruction 2", Do("tap 960 540", "wait 0.1", "show"));
+        Assert.Contains("(green)", Do("wait 3.5", "show"));
+    }
 }

@@ -327,6 +327,13 @@ namespace DG.Tweening
             return t.SetLoops(loops);
         }
 
+        /// <summary>Ties the tween to a game object: it is killed when that object is destroyed.</summary>
+        public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween
+        {
+            t.target = gameObject;
+            return t;
+        }
+
         public static T SetRelative<T>(this T t) where T : Tween
         {
             t.relative = true;
