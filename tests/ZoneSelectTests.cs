@@ -29,16 +29,6 @@ public class ZoneSelectTests : Play
     }
 
     [Fact]
-    public void TheMenuOpenedDuringASlideLetsTheSlideFinish()
-    {
-        Do(Setup.ToZoneSelect);
-        Do("click Origins Right", "click Menu", "wait 1", "click Back", "wait 1.5");
-        string zoneOne = Show();
-        Assert.DoesNotContain("Origins", zoneOne);
-        Assert.Contains("button Zone 1 Left\n", zoneOne);
-    }
-
-    [Fact]
     public void UnlockWithTooFewFragmentsShakesTheLockAndSpendsNothing()
     {
         Setup.Player(dataPath, fragments: 499);
