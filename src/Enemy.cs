@@ -177,7 +177,7 @@ public class Enemy : MonoBehaviour
 
         if (explosion != null)
         {
-            GameObject explosionPS = Instantiate(explosion, transform.position, Quaternion.identity) as GameObject;
+            GameObject explosionPS = Instantiate(explosion, transform.position, Quaternion.identity);
             Destroy(explosionPS, 2.0f);
         }
 

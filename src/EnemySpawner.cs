@@ -133,7 +133,7 @@ public class EnemySpawner : Singleton<EnemySpawner>
 
     public void SpawnEnemy(GameObject enemyPrefab, Vector3 position, Vector3 direction)
     {
-        GameObject newEnemy = Instantiate(enemyPrefab, position, Quaternion.identity) as GameObject;
+        GameObject newEnemy = Instantiate(enemyPrefab, position, Quaternion.identity);
         Enemy enemy = newEnemy.GetComponent<Enemy>();
         Singleton<Enemies>.Instance.Add(enemy);
 

@@ -337,7 +337,7 @@ public class GameController : Singleton<GameController>
         PowerUpController.Instance.StopSpawning();
         PowerUpController.Instance.KillPickup();
 
-        GameObject chargePS = Instantiate(endWaveCharge, transform.position, Quaternion.identity) as GameObject;
+        GameObject chargePS = Instantiate(endWaveCharge, transform.position, Quaternion.identity);
         GameCameraEffectsController.Instance.StartWaveEndEffect();
         // The follow point is detached from the player and pinned to this object so the camera
         // centres on the blast.
@@ -357,7 +357,7 @@ public class GameController : Singleton<GameController>
         }
 
         Destroy(chargePS);
-        GameObject blastPS = Instantiate(endWaveBlast, transform.position, Quaternion.identity) as GameObject;
+        GameObject blastPS = Instantiate(endWaveBlast, transform.position, Quaternion.identity);
         OrbController.Instance.EndOfWaveCompleted();
         GameObject.Find("Camera Follow Point").GetComponent<FollowPlayerCenter>().enabled = true;
         cameraFollow.lookAheadFactor = 3;

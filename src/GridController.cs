@@ -40,7 +40,7 @@ public class GridController : MonoBehaviour {
         // Set up position depending upon what edge we have collided with
         Vector3 pos = location.position;
         // Create particle effect
-        GameObject bouncePSGo = Instantiate (bouncePS) as GameObject;
+        GameObject bouncePSGo = Instantiate (bouncePS);
 
         // Left wall
         if (other.gameObject.name == "Left Rebounder") {

@@ -135,7 +135,7 @@ public class OrbController : Singleton<OrbController>
 
     PlayerShip CreateOrb(Vector2 position, string name, Color colour, bool isActive)
     {
-        GameObject playerObj = (GameObject)Instantiate(playerOrb);
+        GameObject playerObj = Instantiate(playerOrb);
         playerObj.transform.parent = transform;
         playerObj.transform.position = position;
         playerObj.name = name;

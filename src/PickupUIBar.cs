@@ -42,7 +42,7 @@ public class PickupUIBar : Singleton<PickupUIBar>
 
         for (int i = 0; i < totalPickups; i++)
         {
-            GameObject element = (GameObject)Instantiate(pickupBarElement);
+            GameObject element = Instantiate(pickupBarElement);
             element.transform.parent = transform;
             element.transform.localScale = Vector3.one;
 

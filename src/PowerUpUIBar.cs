@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -34,6 +35,6 @@ public class PowerUpUIBar : MonoBehaviour
         originalSize.x = startWidth;
         rect.sizeDelta = originalSize;
 
-        DG.Tweening.ShortcutExtensions46.DOSizeDelta(rect, new Vector2(0.0f, originalSize.y), time);
+        rect.DOSizeDelta(new Vector2(0.0f, originalSize.y), time);
     }
 }

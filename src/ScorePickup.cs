@@ -75,7 +75,7 @@ public class ScorePickup : MonoBehaviour {
 		{
 			// The floating score is a UI element, so it is spawned at the pickup's screen position
 			// and parented to the in-game canvas.
-			var score = Instantiate(floatingScore, Camera.main.WorldToScreenPoint(transform.position), Quaternion.identity) as GameObject;
+			var score = Instantiate(floatingScore, Camera.main.WorldToScreenPoint(transform.position), Quaternion.identity);
 			score.GetComponent<FloatingScore>().value = GameController.Instance.CalculatePickupValue();
 			score.transform.parent = GameObject.Find("InGame Canvas").transform;
 			GameController.Instance.PickupCollected();

@@ -292,7 +292,7 @@ public class TutorialController : Singleton<TutorialController>
         avoidInstruction1.SetActive(true);
 
         // Each attempt spawns a fresh enemy moving right. The third target appears 1.5 s later.
-        enemy = Instantiate(enemyPrefab, enemyStartPoint.position, Quaternion.identity) as GameObject;
+        enemy = Instantiate(enemyPrefab, enemyStartPoint.position, Quaternion.identity);
         Enemy enemyScript = enemy.GetComponent<Enemy>();
         enemyScript.moveDirection = Vector3.right;
         enemyScript.StartMovement(false);

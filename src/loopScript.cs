@@ -24,7 +24,7 @@ public class loopScript: MonoBehaviour {
     IEnumerator EffectLoop()
     {
         GameObject effectPlayer;
-        effectPlayer = Instantiate(chosenEffect, transform.position, transform.rotation) as GameObject;
+        effectPlayer = Instantiate(chosenEffect, transform.position, transform.rotation);
         yield return new WaitForSeconds(loopTimeLimit);
         Destroy(effectPlayer);
         PlayEffect();
