@@ -92,28 +92,28 @@ namespace UnityEngine.UI
 		/// </summary>
 		protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
 		{
-			int num = verts.Count * 2;
-			if (verts.Capacity < num)
+			int neededCapacity = verts.Count * 2;
+			if (verts.Capacity < neededCapacity)
 			{
-				verts.Capacity = num;
+				verts.Capacity = neededCapacity;
 			}
 			for (int i = start; i < end; i++)
 			{
-				UIVertex uIVertex = verts[i];
-				verts.Add(uIVertex);
-				Vector3 position = uIVertex.position;
+				UIVertex vertex = verts[i];
+				verts.Add(vertex);
+				Vector3 position = vertex.position;
 				position.x += x;
 				position.y += y;
-				uIVertex.position = position;
-				Color32 color2 = color;
+				vertex.position = position;
+				Color32 shadowColor = color;
 				if (this.m_UseGraphicAlpha)
 				{
 					// Scales the outline alpha by the glyph's own alpha, e.g. effect alpha 128
 					// with glyph alpha 255 gives 128; with glyph alpha 0 it gives 0.
-					color2.a = (byte)((int)color2.a * (int)verts[i].color.a / 255);
+					shadowColor.a = (byte)(shadowColor.a * verts[i].color.a / 255);
 				}
-				uIVertex.color = color2;
-				verts[i] = uIVertex;
+				vertex.color = shadowColor;
+				verts[i] = vertex;
 			}
 		}
 		
@@ -136,42 +136,42 @@ namespace UnityEngine.UI
 			{
 				return;
 			}
-			Text component = base.GetComponent<Text>();
-			float num = 1f;
-			if (component && component.resizeTextForBestFit)
+			Text text = GetComponent<Text>();
+			float fontSizeFactor = 1f;
+			if (text && text.resizeTextForBestFit)
 			{
 				// With best fit the outline shrinks along with the font, e.g. used size 19 with
 				// max size 20 gives a factor of 19/19 = 1.
-				num = (float)component.cachedTextGenerator.fontSizeUsedForBestFit / (float)(component.resizeTextMaxSize - 1);
+				fontSizeFactor = (float)text.cachedTextGenerator.fontSizeUsedForBestFit / (text.resizeTextMaxSize - 1);
 			}
-			float num2 = this.effectDistance.x * num;
-			float num3 = this.effectDistance.y * num;
+			float distanceX = this.effectDistance.x * fontSizeFactor;
+			float distanceY = this.effectDistance.y * fontSizeFactor;
 			int start = 0;
 			// The count is taken before each pass, so each pass only shadows what the previous
-			// pass appended, and the vertex list doubles eight times in all.
+			// pass appended: eight shadows under the glyph, nine copies of its vertices in all.
 			int count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, num2, num3);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, distanceX, distanceY);
 			start = count;
 			count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, num2, -num3);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, distanceX, -distanceY);
 			start = count;
 			count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -num2, num3);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -distanceX, distanceY);
 			start = count;
 			count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -num2, -num3);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -distanceX, -distanceY);
 			start = count;
 			count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, num2, 0f);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, distanceX, 0f);
 			start = count;
 			count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -num2, 0f);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -distanceX, 0f);
 			start = count;
 			count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, 0f, num3);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, 0f, distanceY);
 			start = count;
 			count = verts.Count;
-			this.ApplyShadow(verts, this.effectColor, start, verts.Count, 0f, -num3);
+			this.ApplyShadow(verts, this.effectColor, start, verts.Count, 0f, -distanceY);
 		}
 	}
 }
