@@ -105,22 +105,22 @@ public class TutorialController : Singleton<TutorialController>
 
     private void HandleInput()
     {
-        bool interact1 = false;
-        bool interact2 = false;
+        bool mouseDownDetected = false;
+        bool touchDetected = false;
 
         // The mouse covers the editor. Only the first touch's Began phase counts, so a held finger
         // doesn't fire every frame.
         if (Input.GetMouseButtonDown(0))
-            interact1 = true;
+            mouseDownDetected = true;
         else if (Input.touchCount > 0)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                interact2 = true;
+                touchDetected = true;
             }
         }
 
-        if (interact1 || interact2)
+        if (mouseDownDetected || touchDetected)
         {
             // dismissAllowed is set by the instruction coroutines 1.5 s after the instruction
             // appears, and cleared here. Stopping the step's coroutine cancels its auto-advance,
