@@ -106,7 +106,7 @@ public class ExplodeEnemy : MonoBehaviour
                 timeSinceShakeStart += Time.deltaTime;
 
                 // Calculate our shaking amount.
-                float shakeElapsed = Mathf.Lerp(0.0f, shakeAmount, timeSinceShakeStart / 1.0f);
+                float shakeElapsed = Mathf.Lerp(0.0f, shakeAmount, timeSinceShakeStart / shakeTime);
                 // Scaling by frame time makes the jitter a few hundredths of a unit per frame,
                 // e.g. 10 × 0.016 ≈ 0.16 total range at 60 fps.
                 shakeElapsed *= Time.deltaTime;

@@ -95,7 +95,6 @@ public class GameOverWindow : MonoBehaviour
         if (Player.Instance.OrbFragments >= ContinueAmount())
         {
             colour = Color.green;
-            colour = Color.green;
         }
 
         continueText.gameObject.GetComponent<NicerOutline>().effectColor = colour;

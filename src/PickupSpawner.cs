@@ -27,8 +27,6 @@ public class PickupSpawner : Singleton<PickupSpawner>
     {
         DisableSpawning();
         
-        // Children detach from the parent as they return to the pool, so they are copied first to
-        // keep the indices stable.
         Transform[] pickupsToDelete = new Transform[pickupParent.transform.childCount];
 
         // children leave the parent as they are returned to the pool, so copy them first

@@ -21,9 +21,7 @@ public class UserHighscores : MonoBehaviour
    
     private void UpdateScores()
     {
-        int highscore = 0;
-
-        highscore = Singleton<Player>.Instance.GetHighScore(zoneID, ScoreType.Alltime);
+        int highscore = Singleton<Player>.Instance.GetHighScore(zoneID, ScoreType.Alltime);
         alltimeHighscore.text = highscore.ToString("N0");
     }
 }

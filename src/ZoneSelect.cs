@@ -112,7 +112,7 @@ public class ZoneSelect : Singleton<ZoneSelect>
 
     private void Start()
     {
-        // These subscriptions are never removed in the code shown.
+        // These subscriptions are never removed.
         Player.OnLevelChanged += UpdateTopBar;
         RealMoneyStore.OnPurchaseCompleted += UpdateTopBar;
         Store.OnPurchaseCompleted += UpdateTopBar;
