@@ -286,7 +286,13 @@ namespace UnityEngine
             }
             Rigidbody2D bodyA = a.GetComponent<Rigidbody2D>();
             Rigidbody2D bodyB = b.GetComponent<Rigidbody2D>();
-            if ((bodyA == null && bodyB == null) || BodyOf(a) == BodyOf(b))
+            if (bodyA == null && bodyB == null)
+            {
+                return;
+            }
+            Rigidbody2D ownerA = BodyOf(a);
+            Rigidbody2D ownerB = BodyOf(b);
+            if (ownerA == ownerB)
             {
                 return;
             }
@@ -309,11 +315,11 @@ namespace UnityEngine
 
             Vector2 velocityA = bodyA != null ? bodyA.velocity : Vector2.zero;
             Vector2 velocityB = bodyB != null ? bodyB.velocity : Vector2.zero;
-            if (bodyA != null && BodyOf(b) == null)
+            if (bodyA != null && ownerB == null)
             {
                 Bounce(bodyA, normal, depth);
             }
-            else if (bodyB != null && BodyOf(a) == null)
+            else if (bodyB != null && ownerA == null)
             {
                 Bounce(bodyB, -normal, depth);
             }
